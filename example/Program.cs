@@ -5,17 +5,33 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class menu_scene
 {
     public static main_menu_1 menu;
     public static Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
-    static IEnumerable<FieldInfo> panel_fields = typeof(main_menu_1).GetFields().Where(f => f.FieldType == typeof(GameObject));
+    static List<GameObject> shown = new List<GameObject>();
 
-    static GameObject make(string name, string tag = "Untagged")
+    static GameObject make(string name, string tag = "Untagged", bool show = false)
     {
-        return objects[name] = new GameObject(name) { tag = tag };
+        GameObject made = objects[name] = new GameObject(name) { tag = tag };
+        if (show)
+        {
+            shown.Add(made);
+        }
+        return made;
     }
+
+    static void make_button(string name)
+    {
+        mute_button button = make(name).AddComponent<mute_button>();
+        button.on_sprite = new Sprite { name = name + " on" };
+        button.off_sprite = new Sprite { name = name + " off" };
+        button.gameObject.AddComponent<Image>().sprite = button.on_sprite;
+    }
+
+    public static string sprite(string button) => objects[button].GetComponent<Image>().sprite.name;
 
     /// <summary>
     /// Empties the scene and builds the objects that the menu scene holds.
@@ -24,27 +40,39 @@ public static class menu_scene
     {
         player_loop.clear_scene();
         objects.Clear();
+        shown.Clear();
         menu = make("main_menu").AddComponent<main_menu_1>();
-        foreach (FieldInfo field in panel_fields)
+        foreach (FieldInfo field in typeof(main_menu_1).GetFields().Where(f => f.FieldType == typeof(GameObject)))
         {
-            GameObject panel = make(field.Name, field.Name.StartsWith("store_panel") ? "store" : "Untagged");
+            GameObject panel = make(field.Name, field.Name.StartsWith("store_panel") ? "store" : "Untagged", true);
             panel.SetActive(field.Name == "native_panel");
             field.SetValue(menu, panel);
         }
+        menu.store_panel.AddComponent<store_menu>();
+        menu.store_panel_play.AddComponent<store_menu>();
         make("camera", "MainCamera").AddComponent<Camera>();
+        objects["camera"].AddComponent<AudioSource>();
+        objects["camera"].AddComponent<click_sound>();
         make("ads_obj", "ads_obj").AddComponent<Fb_custom_banner>();
         make("share").AddComponent<Share>();
-        make("music_btn");
-        make("sound_btn");
+        make_button("music_btn");
+        make_button("sound_btn");
+        make("custom_banner", "custom_banner", true).AddComponent<custom_banner>();
+        make("custom_banner_timer", "custom_banner_timer", true).AddComponent<custom_banner>();
     }
 
     /// <summary>
-    /// Runs about a second of frames and returns the panels that are active.
+    /// Runs about a second of frames and returns the panels and banners that are active.
     /// </summary>
     public static string run()
     {
         player_loop.run(1000 / player_loop.frame_ms);
-        return "panels: " + string.Join(" ", panel_fields.Where(f => ((GameObject)f.GetValue(menu)).activeInHierarchy).Select(f => f.Name));
+        return "panels: " + string.Join(" ", shown.Where(g => g.activeInHierarchy).Select(g => g.name));
+    }
+
+    static void print()
+    {
+        Console.WriteLine(run() + "; buttons: " + sprite("music_btn") + ", " + sprite("sound_btn") + "; level_no " + GameManager.level_no);
     }
 
     /// <summary>
@@ -67,7 +95,7 @@ public static class menu_scene
     {
         Application.quitting += () => Environment.Exit(0);
         build();
-        Console.WriteLine(run());
+        print();
         for (string line; (line = Console.ReadLine()) != null;)
         {
             Console.WriteLine("> " + line);
@@ -79,7 +107,7 @@ public static class menu_scene
             {
                 Console.WriteLine(e.GetBaseException().Message);
             }
-            Console.WriteLine(run() + "; level_no " + GameManager.level_no);
+            print();
         }
     }
 }

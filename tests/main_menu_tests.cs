@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// One test a job of the menu, on the scene that the example builds.
 /// </summary>
-public class main_menu_tests
+public class main_menu_tests : IDisposable
 {
     const string main_menu = "panels: native_panel banner_go main_menu_panel adv_panel env_obj";
     StringWriter output = new StringWriter();
@@ -17,8 +17,13 @@ public class main_menu_tests
     {
         PlayerPrefs.DeleteAll();
         main_menu_1.ignore_country = false;
-        GameManager1.make_weapon_selection = false;
+        GameManager1.make_weapon_selection = GameManager1.isSoundMute = false;
         Console.SetOut(output);
+    }
+
+    public void Dispose()
+    {
+        Assert.DoesNotContain("has no receiver", output.ToString());
     }
 
     static string launch()
@@ -64,14 +69,16 @@ public class main_menu_tests
     }
 
     [Fact]
-    public void banner_shows_a_second_after_launch_and_on_play_and_hide_disposes_of_it()
+    public void banner_shows_a_second_after_launch_and_on_play_closing_the_custom_banners_and_hide_disposes_of_it()
     {
         menu_scene.build();
         player_loop.run(9);
         Fb_custom_banner banner = menu_scene.objects["ads_obj"].GetComponent<Fb_custom_banner>();
         Assert.False(banner.is_loaded_fb_custom_banner);
+        Assert.True(active("custom_banner") && active("custom_banner_timer"));
         player_loop.run(1);
         Assert.True(banner.is_loaded_fb_custom_banner);
+        Assert.False(active("custom_banner") || active("custom_banner_timer"));
         menu_scene.menu.Hide_Banner();
         Assert.False(banner.is_loaded_fb_custom_banner);
         press("play_btn_presssed");
@@ -104,7 +111,7 @@ public class main_menu_tests
     }
 
     [Fact]
-    public void settings_open_and_close_and_store_music_and_sound()
+    public void settings_store_music_and_sound_and_the_buttons_show_their_off_sprite_while_muted()
     {
         launch();
         launch();
@@ -114,11 +121,13 @@ public class main_menu_tests
         Assert.Equal("yes", PlayerPrefs.GetString("Music"));
         Assert.Equal("yes", PlayerPrefs.GetString("Audio"));
         Assert.True(GameManager1.isMusicMute && GameManager1.isSoundMute);
+        Assert.Equal("music_btn off, sound_btn off", menu_scene.sprite("music_btn") + ", " + menu_scene.sprite("sound_btn"));
         press("music_clicked music_btn");
         press("sound_clicked sound_btn");
         Assert.Equal("no", PlayerPrefs.GetString("Music"));
         Assert.Equal("no", PlayerPrefs.GetString("Audio"));
         Assert.False(GameManager1.isMusicMute || GameManager1.isSoundMute);
+        Assert.Equal("music_btn on, sound_btn on", menu_scene.sprite("music_btn") + ", " + menu_scene.sprite("sound_btn"));
         Assert.Equal(main_menu, press("back_of_setting_pressed"));
     }
 
@@ -132,10 +141,11 @@ public class main_menu_tests
         press("more_game_pressed");
         press("open_more_games1");
         press("share_game");
-        Assert.Contains("Opening " + links.rate_us_link, output.ToString());
-        Assert.Contains("Opening " + links.more_games_link, output.ToString());
-        Assert.Contains("Opening " + links.more_games_link1, output.ToString());
-        Assert.Contains("?url=" + Uri.EscapeDataString(links.rate_us_link), output.ToString());
+        string printed = output.ToString();
+        Assert.Contains("Opening " + links.rate_us_link, printed);
+        Assert.Contains("Opening " + links.more_games_link, printed);
+        Assert.Contains("Opening " + links.more_games_link1, printed);
+        Assert.Contains("?url=" + Uri.EscapeDataString(links.rate_us_link), printed);
         press("exit");
         Assert.True(active("share_panel"));
         Application.quitting += on_quit;
@@ -157,4 +167,26 @@ public class main_menu_tests
         press("remove_ads");
         Assert.Contains("not paid", output.ToString());
     }
+
+    [Fact]
+    public void each_press_clicks_unless_the_sound_is_muted()
+    {
+        launch();
+        press("setting_btn_pressed");
+        Assert.Contains("camera plays its sound", output.ToString());
+        press("sound_clicked sound_btn");
+        output.GetStringBuilder().Clear();
+        press("back_of_setting_pressed");
+        Assert.DoesNotContain("plays", output.ToString());
+    }
+
+    [Fact]
+    public void the_store_takes_the_place_of_the_panel_it_opened_from_and_gives_it_back()
+    {
+        launch();
+        launch();
+        Assert.Equal("panels: native_panel banner_go store_panel env_obj", press("medi_air_add_pressed"));
+        Assert.Equal("panels: native_panel banner_go main_menu_panel env_obj", press("store_panel close_btn_pressed"));
+    }
+
 }

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The music or sound button: it shows its off sprite while muted, else its on sprite.
+/// </summary>
+public class mute_button : MonoBehaviour
+{
+    public Sprite on_sprite, off_sprite;
+
+    void sprite_swap()
+    {
+        GetComponent<Image>().sprite = GameManager1.isMusicMute ? off_sprite : on_sprite;
+    }
+
+    void sprite_swap2()
+    {
+        GetComponent<Image>().sprite = GameManager1.isSoundMute ? off_sprite : on_sprite;
+    }
+}
