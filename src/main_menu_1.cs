@@ -62,7 +62,7 @@ public class main_menu_1 : MonoBehaviour
             isMusicMute = false;
         }
 
-        if (PlayerPrefs.GetString("Sound") == "yes")
+        if (PlayerPrefs.GetString("Audio") == "yes")
         {
             isSoundMute = true;
 

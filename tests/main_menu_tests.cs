@@ -132,6 +132,17 @@ public class main_menu_tests : IDisposable
     }
 
     [Fact]
+    public void a_muted_sound_is_read_back_at_the_next_launch_so_the_next_press_unmutes_it()
+    {
+        launch();
+        press("sound_clicked sound_btn");
+        launch();
+        press("sound_clicked sound_btn");
+        Assert.False(GameManager1.isSoundMute);
+        Assert.Equal("no", PlayerPrefs.GetString("Audio"));
+    }
+
+    [Fact]
     public void links_open_the_share_panel_shares_and_close_quits()
     {
         bool quit = false;
