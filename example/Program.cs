@@ -28,7 +28,8 @@ public static class menu_scene
         mute_button button = make(name).AddComponent<mute_button>();
         button.on_sprite = new Sprite { name = name + " on" };
         button.off_sprite = new Sprite { name = name + " off" };
-        button.gameObject.AddComponent<Image>().sprite = button.on_sprite;
+        button.sound_button = name == "sound_btn";
+        button.gameObject.AddComponent<Image>();
     }
 
     public static string sprite(string button) => objects[button].GetComponent<Image>().sprite.name;

@@ -7,6 +7,19 @@ using UnityEngine.UI;
 public class mute_button : MonoBehaviour
 {
     public Sprite on_sprite, off_sprite;
+    public bool sound_button;
+
+    void Start()
+    {
+        if (sound_button)
+        {
+            sprite_swap2();
+        }
+        else
+        {
+            sprite_swap();
+        }
+    }
 
     void sprite_swap()
     {

@@ -132,11 +132,12 @@ public class main_menu_tests : IDisposable
     }
 
     [Fact]
-    public void a_muted_sound_is_read_back_at_the_next_launch_so_the_next_press_unmutes_it()
+    public void a_muted_sound_is_read_back_at_the_next_launch_shown_off_so_the_next_press_unmutes_it()
     {
         launch();
         press("sound_clicked sound_btn");
         launch();
+        Assert.Equal("music_btn on, sound_btn off", menu_scene.sprite("music_btn") + ", " + menu_scene.sprite("sound_btn"));
         press("sound_clicked sound_btn");
         Assert.False(GameManager1.isSoundMute);
         Assert.Equal("no", PlayerPrefs.GetString("Audio"));
