@@ -32,7 +32,10 @@ public static class menu_scene
         button.gameObject.AddComponent<Image>();
     }
 
-    public static string sprite(string button) => objects[button].GetComponent<Image>().sprite.name;
+    /// <summary>
+    /// The sprites that the music and sound buttons show.
+    /// </summary>
+    public static string buttons() => string.Join(", ", new[] { "music_btn", "sound_btn" }.Select(b => objects[b].GetComponent<Image>().sprite.name));
 
     /// <summary>
     /// Empties the scene and builds the objects that the menu scene holds.
@@ -73,7 +76,7 @@ public static class menu_scene
 
     static void print()
     {
-        Console.WriteLine(run() + "; buttons: " + sprite("music_btn") + ", " + sprite("sound_btn") + "; level_no " + GameManager.level_no);
+        Console.WriteLine(run() + "; buttons: " + buttons() + "; level_no " + GameManager.level_no);
     }
 
     /// <summary>

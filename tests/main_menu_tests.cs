@@ -121,13 +121,13 @@ public class main_menu_tests : IDisposable
         Assert.Equal("yes", PlayerPrefs.GetString("Music"));
         Assert.Equal("yes", PlayerPrefs.GetString("Audio"));
         Assert.True(GameManager1.isMusicMute && GameManager1.isSoundMute);
-        Assert.Equal("music_btn off, sound_btn off", menu_scene.sprite("music_btn") + ", " + menu_scene.sprite("sound_btn"));
+        Assert.Equal("music_btn off, sound_btn off", menu_scene.buttons());
         press("music_clicked music_btn");
         press("sound_clicked sound_btn");
         Assert.Equal("no", PlayerPrefs.GetString("Music"));
         Assert.Equal("no", PlayerPrefs.GetString("Audio"));
         Assert.False(GameManager1.isMusicMute || GameManager1.isSoundMute);
-        Assert.Equal("music_btn on, sound_btn on", menu_scene.sprite("music_btn") + ", " + menu_scene.sprite("sound_btn"));
+        Assert.Equal("music_btn on, sound_btn on", menu_scene.buttons());
         Assert.Equal(main_menu, press("back_of_setting_pressed"));
     }
 
@@ -137,7 +137,7 @@ public class main_menu_tests : IDisposable
         launch();
         press("sound_clicked sound_btn");
         launch();
-        Assert.Equal("music_btn on, sound_btn off", menu_scene.sprite("music_btn") + ", " + menu_scene.sprite("sound_btn"));
+        Assert.Equal("music_btn on, sound_btn off", menu_scene.buttons());
         press("sound_clicked sound_btn");
         Assert.False(GameManager1.isSoundMute);
         Assert.Equal("no", PlayerPrefs.GetString("Audio"));
